@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq.Expressions;
-using System.Runtime.Remoting.Contexts;
 
 public class Machine : MonoBehaviour
 {
