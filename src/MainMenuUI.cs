@@ -204,13 +204,13 @@ GoogleAnalyticsV4.instance.LogScreen("Main Menu");
 UnlockCharacters();
     }
     /// <summary>
-    /// Loads only when the chosen number is below the unlock count, so with "unlock" at 3 levels 1
-    /// and 2 start but level 3 does not.
+    /// Loads only when the chosen number is at most the unlock count, so with "unlock" at 3 levels
+    /// 1 to 3 start but level 4 does not.
     /// </summary>
     public void PlayGame()
     {
         PlaySound(0);
-        if (i < unLockLevels)
+        if (i <= unLockLevels)
         {
             PlayerPrefs.SetInt("Level", i);
             LoadingImage();
@@ -334,7 +334,7 @@ UnlockCharacters();
         levelButton[currBrad].gameObject.SetActive(true);
         levelButton[currBrad + 1].gameObject.SetActive(false);
         leftRightButonsBrad[0].SetActive(true);
-        if (currBrad == 9)
+        if (currBrad == 10)
         {
             leftRightButonsBrad[0].SetActive(true);
             leftRightButonsBrad[1].SetActive(false);
