@@ -18,6 +18,69 @@ public class MainMenuTests : GameTest
         Assert.False(Shown("Loading"));
     }
 
+    [Fact]
+    public void FarmersOpenAtTheFirstLevelOfTheirBlock()
+    {
+        PlayerPrefs.SetInt("unlock", 11);
+        Game.Load("MainMenu");
+        Assert.True(Open("Level11") && Open("Joe") && Open("Brad"));
+        Assert.False(Open("Level12") || Open("Lina"));
+    }
+
+    [Fact]
+    public void PlayOnAFirstRunGoesStraightToTheFarmAndAsksForAnAd()
+    {
+        Game.Load("MainMenu");
+        Find("MainMenu").SendMessage("Play");
+        AudioSource click = Find("MainMenu").GetComponent<AudioSource>();
+        Assert.True(click.isPlaying && click.clip.name == "Click");
+        Assert.False(Shown("MainPanel") || Shown("LoadingImage"));
+        Game.Frame();
+        Assert.Equal("FarmScene", Game.scene);
+        Assert.Contains("Ads: load", output.ToString());
+    }
+
+    [Fact]
+    public void PlayLaterOpensTheSelectionPanelAndNoAdWhenAdsAreOff()
+    {
+        PlayerPrefs.SetInt("FirstLevelCleared", 1);
+        PlayerPrefs.SetInt("isAdsoff", 1);
+        Game.Load("MainMenu");
+        Do("MainMenu Play");
+        Assert.True(Shown("SelectionPanel"));
+        Assert.Equal("MainMenu", Game.scene);
+        Assert.DoesNotContain("Ads:", output.ToString());
+    }
+
+    [Fact]
+    public void PanelsLeadBackAndForth()
+    {
+        PlayerPrefs.SetInt("FirstLevelCleared", 1);
+        Game.Load("MainMenu");
+        Do("MainMenu Play", "MainMenu BackToMain");
+        Assert.True(Shown("MainPanel"));
+        Assert.False(Shown("SelectionPanel"));
+        Do("MainMenu Play", "MainMenu LevelSelection");
+        Assert.True(Shown("LevelSelectionPanel"));
+        Assert.False(Shown("SelectionPanel"));
+        Do("MainMenu Return");
+        Assert.True(Shown("SelectionPanel"));
+        Assert.False(Shown("LevelSelectionPanel"));
+    }
+
+    [Fact]
+    public void ChoosingAFarmerOpensHisBlockAtItsFirstLevel()
+    {
+        PlayerPrefs.SetInt("unlock", 11);
+        Game.Load("MainMenu");
+        Do("ExtraWork ChangeFormer 2", "MainMenu SelectFun");
+        Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(0, 4).Select(k => Shown("Farmer" + k)));
+        Assert.Equal(2, PlayerPrefs.GetInt("ExtraWork"));
+        Assert.True(Shown("BradLevels"));
+        Do("MainMenu PlayGame");
+        Assert.Equal(11, PlayerPrefs.GetInt("Level"));
+    }
+
     [Theory]
     [InlineData("", 1)]
     [InlineData("Joe", 6)]
@@ -51,5 +114,42 @@ public class MainMenuTests : GameTest
         Game.Frame();
         Assert.Equal("FarmScene", Game.scene);
         Assert.Equal(2, PlayerPrefs.GetInt("Level"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void EscapeTogglesTheQuitPanelWithAdsUnlessPurchased(int purchasing)
+    {
+        PlayerPrefs.SetInt("Purchasing", purchasing);
+        Game.Load("MainMenu");
+        Do("key Escape");
+        Assert.True(Shown("QuitPanel"));
+        Assert.Equal(purchasing == 0, Shown("Ad1") && Shown("Ad2") && Shown("Ad3"));
+        Assert.False(Shown("Ad4"));
+        Do("key Escape");
+        Assert.False(Shown("QuitPanel") || Shown("Ad1") || Shown("Ad2") || Shown("Ad3"));
+        Assert.Equal(purchasing == 0, Shown("Ad4"));
+        Do("MainMenu QuitLevel");
+        Assert.True(Application.isQuitting);
+    }
+
+    [Fact]
+    public void RateUsAndMoreGamesOpenTheStorePages()
+    {
+        Game.Load("MainMenu");
+        Do("MainMenu RateUs");
+        Assert.Contains("/store/apps/details?id=", Application.openedURL);
+        Do("MainMenu Moregames");
+        Assert.Contains("/store/apps/developer?id=", Application.openedURL);
+    }
+
+    [Fact]
+    public void BuyingGoldCreditsNothingWhenTheStoreAnswersUnpaid()
+    {
+        Game.Load("MainMenu");
+        Do("MainMenu Buy1000");
+        Assert.Contains("Store: 1000 gold not paid", output.ToString());
+        Assert.Equal(0, PlayerPrefs.GetInt("TotalEarning"));
     }
 }
