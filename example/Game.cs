@@ -48,7 +48,8 @@ public static class Game
         string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (word.Length > 1 && word[0] == "wait")
         {
-            for (float t = 0; t < float.Parse(word[1]); t += Time.deltaTime)
+            float seconds = float.Parse(word[1]);
+            for (float t = 0; t < seconds; t += Time.deltaTime)
                 Frame();
             return;
         }
@@ -171,9 +172,9 @@ public static class Game
         Add<LoadingWork>("LoadingWork").Loading = Make("Loading");
     }
 
-    static GameObject Implement(string name, string tag)
+    static GameObject Implement(string name, string tag, GameObject parent = null)
     {
-        GameObject o = Make(name, tag: tag);
+        GameObject o = Make(name, parent, tag);
         o.AddComponent<Collider>();
         return o;
     }
@@ -208,9 +209,7 @@ public static class Game
         GameObject cultivator = Implement("Cultivator", "Cultivator");
         cultivator.AddComponent<Machine>().machine = Machine.MachineType.Cultivator;
         cultivator.AddComponent<Rigidbody>();
-        GameObject hook = Implement("Hook", "Joint");
-        hook.transform.parent = cultivator.transform;
-        hook.transform.localPosition = new Vector3(0, 0.5f, 2);
+        Implement("Hook", "Joint", cultivator).transform.localPosition = new Vector3(0, 0.5f, 2);
         GameObject sprayer = Implement("Sprayer", "Machine");
         sprayer.AddComponent<Machine>().machine = Machine.MachineType.Sprayer;
         Make("Spray", sprayer);

@@ -157,11 +157,13 @@ namespace UnityEngine
             bool found = false;
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToArray())
             {
+                if (enabledOnly && !script.enabled)
+                    continue;
                 MethodInfo method = script.GetType()
                     .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length
                         && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
-                if (method == null || (enabledOnly && !script.enabled))
+                if (method == null)
                     continue;
                 found = true;
                 method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
