@@ -13,7 +13,7 @@ public class MainMenuUI : MonoBehaviour
     public Button[] levelButton;
     public Image imageLoading;
     int unLockLevels;
-    int i = 1;
+    int selectedLevel = 1;
     public GameObject lockImage, levelQuitPanel;
     int curr = 0;
     public GameObject[] leftRightButons;
@@ -186,7 +186,7 @@ GoogleAnalyticsV4.instance.LogScreen("Main Menu");
     /// </summary>
     public void SelectLevel(int lvl)
     {
-        i = lvl;
+        selectedLevel = lvl;
 
     }
     /// <summary>
@@ -210,9 +210,9 @@ UnlockCharacters();
     public void PlayGame()
     {
         PlaySound(0);
-        if (i <= unLockLevels)
+        if (selectedLevel <= unLockLevels)
         {
-            PlayerPrefs.SetInt("Level", i);
+            PlayerPrefs.SetInt("Level", selectedLevel);
             LoadingImage();
             SceneManager.LoadScene("FarmScene");
 
