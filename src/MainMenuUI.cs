@@ -23,7 +23,7 @@ public class MainMenuUI : MonoBehaviour
     int currJoe = 5;
     int currBrad = 10;
     int currLina = 15;
-    int unlockk;
+    int unlocked;
     public Button joe, brad, lina;
     public GameObject Pehlaylevels, joelevels, bradlevels, linalevels,playbtn;
     public GameObject[] adds;
@@ -55,16 +55,16 @@ GoogleAnalyticsV4.instance.LogScreen("Main Menu");
     /// </summary>
     void UnlockCharacters()
     {
-        unlockk = PlayerPrefs.GetInt("unlock");
-        if (unlockk>=6)
+        unlocked = PlayerPrefs.GetInt("unlock");
+        if (unlocked>=6)
         {
             joe.interactable = true;
         }
-        if (unlockk >= 11)
+        if (unlocked >= 11)
         {
             brad.interactable = true;
         }
-        if (unlockk >= 16)
+        if (unlocked >= 16)
         {
             lina.interactable = true;
         }
