@@ -382,31 +382,31 @@ UnlockCharacters();
     /// </summary>
     public void SelectFun()
     {
-        int t = PlayerPrefs.GetInt("ExtraWork");
-        if (t == 0)
-            t = 1;
-        else if (t == 1)
-            t = 6;
-        else if (t == 2)
-            t = 11;
-        else if (t == 3)
-            t = 16;
+        int level = PlayerPrefs.GetInt("ExtraWork");
+        if (level == 0)
+            level = 1;
+        else if (level == 1)
+            level = 6;
+        else if (level == 2)
+            level = 11;
+        else if (level == 3)
+            level = 16;
             
-        SelectLevel(t);
+        SelectLevel(level);
         // The thresholds pick which character's level group to show for the chosen level number.
-        if (t < 5)
+        if (level < 5)
         {
             Pehlaylevels.SetActive(true);
         }
-        else if (t < 10)
+        else if (level < 10)
         {
             joelevels.SetActive(true);
         }
-        else if (t < 15)
+        else if (level < 15)
         {
             bradlevels.SetActive(true);
         }
-        else if (t < 20)
+        else if (level < 20)
         {
             linalevels.SetActive(true);
         }
