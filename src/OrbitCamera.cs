@@ -7,7 +7,7 @@ public class OrbitCamera : MonoBehaviour
 /// <summary>
 /// Holds the last value passed to CameraSwitch.
 /// </summary>
-bool flag;
+bool orbiting;
     public float perspectiveZoomSpeed = 0.5f;     
     public float orthoZoomSpeed = 0.5f;       
 
@@ -63,17 +63,17 @@ bool flag;
 	/// Ignored during a two-finger pinch so zooming does not also toggle the camera mode. true
 	/// enables the orbit camera, false the follow camera.
 	/// </summary>
-	public void CameraSwitch(bool what)
+	public void CameraSwitch(bool orbit)
 	{
 		if (Input.touchCount != 2)
 		{
-			flag = what;
-			if (flag)
+			orbiting = orbit;
+			if (orbiting)
 			{
 				camera.GetComponent<RCC_Camera>().enabled = false;
 				camera.GetComponent<RCC_CameraOrbit>().enabled = true;
 			}
-			if (!flag)
+			if (!orbiting)
 			{
 				camera.GetComponent<RCC_Camera>().enabled = true;
 				camera.GetComponent<RCC_CameraOrbit>().enabled = false;
