@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq.Expressions;
 
 public class Machine : MonoBehaviour
 {
