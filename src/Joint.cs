@@ -28,7 +28,7 @@ public class Joint : MonoBehaviour
 		attatchEffect = GameManager1.Instance.otherObjects.attatchEffect;
 		jointed = false;
 		ConfigurableJoint joint = GetComponent<ConfigurableJoint>();
-		attatchEffect.transform.position = (transform.position);
+		attatchEffect.transform.position = transform.position;
 		// Stopping before Play restarts the effect at the new position even if it is still
 		// running.
 		if (attatchEffect.isPlaying)
@@ -56,7 +56,7 @@ public class Joint : MonoBehaviour
 			jointed = true;
 			ConfigurableJoint joint = GetComponent<ConfigurableJoint>();
 			joint.autoConfigureConnectedAnchor = false;
-			attatchEffect.transform.position = (transform.position);
+			attatchEffect.transform.position = transform.position;
 					if (attatchEffect.isPlaying)
 				attatchEffect.Stop ();
 			attatchEffect.Play ();
