@@ -72,11 +72,11 @@ public class Joint : MonoBehaviour
 
 
 	}
-	void ChangeCameraProperties(float dis, float height)
+	void ChangeCameraProperties(float distance, float height)
 	{
 
 		RCC_Camera cam = GameManager1.Instance.otherObjects.RccCamera;
-		cam.distance= dis;
+		cam.distance= distance;
 		cam.height= height;
 	}
 	IEnumerator StopTractor ()
